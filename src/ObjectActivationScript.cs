@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker type with no members: the level manager finds these by type and activates them in x
+/// order.
+/// </summary>
+public class ObjectActivationScript : MonoBehaviour
+{
+}
