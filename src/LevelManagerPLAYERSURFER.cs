@@ -386,6 +386,7 @@ public class LevelManagerPLAYERSURFER : MonoBehaviour
         PauseScript.instance.gameLogo.enabled = false;
         yield return StartCoroutine(CoroutineUtilities.WaitForRealTime(1f));
         zerohealthbuttonNOT = true;
+        GameManager.Instance.Points += PauseScript.instance.infinityStars;
         // Progress from LoadLevelAsync is shown in image2's fill; Unity reports at most about 0.9
         // until activation, so the bar may not reach full.
         AsyncOperation async2 = Application.LoadLevelAsync("GE_Level_1");
