@@ -74,11 +74,11 @@ public class LevelManagerPLAYERSURFER : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-    // Reads index +1, so the list needs at least two checkpoints, and it throws once the last
-    // checkpoint has been passed.
-    float _nearestCheckPointDistance = _checkpointsPS[_currentCheckPointIndexPS + 1].transform.position.x - playersurfer.transform.position.x;
-    float _nearestObjectDistance = _objects[_currentObjectIndexPS].transform.position.x - playersurfer.transform.position.x;
-    float _nearestSkyDistance = _skys[_currentSkyIndex].transform.position.x - playersurfer.transform.position.x;
+    // Reads index +1, the checkpoint after the last one passed; once the last checkpoint, object or
+    // sky has been passed there is nothing ahead, and its distance stays positive.
+    float _nearestCheckPointDistance = _currentCheckPointIndexPS + 1 < _checkpointsPS.Count ? _checkpointsPS[_currentCheckPointIndexPS + 1].transform.position.x - playersurfer.transform.position.x : float.MaxValue;
+    float _nearestObjectDistance = _currentObjectIndexPS < _objects.Count ? _objects[_currentObjectIndexPS].transform.position.x - playersurfer.transform.position.x : float.MaxValue;
+    float _nearestSkyDistance = _currentSkyIndex < _skys.Count ? _skys[_currentSkyIndex].transform.position.x - playersurfer.transform.position.x : float.MaxValue;
 
 		if (_nearestCheckPointDistance <= 0)
         {
@@ -98,8 +98,11 @@ public class LevelManagerPLAYERSURFER : MonoBehaviour
 		if (_nearestObjectDistance <= 0)
         {
 			// Enables the object 10 ahead of the one just passed, which keeps the active window 10
-			// wide; it throws once fewer than 10 objects remain ahead.
-			_objects[_currentObjectIndexPS + 10].gameObject.SetActive(true);
+			// wide; near the level's end no object is left that far ahead.
+			if (_currentObjectIndexPS + 10 < _objects.Count)
+			{
+				_objects[_currentObjectIndexPS + 10].gameObject.SetActive(true);
+			}
 
 
             // Objects two behind the player are destroyed after 0.5 s, so the list keeps destroyed
@@ -114,9 +117,12 @@ public class LevelManagerPLAYERSURFER : MonoBehaviour
 
 		if (_nearestSkyDistance <= 0)
         {
-			// Activates the following sky and hides the one before the one just reached, so at
-			// most two skies are visible; reaching the last sky indexes past the end.
-			_skys[_currentSkyIndex + 1].gameObject.SetActive(true);
+			// Activates the following sky, if there is one, and hides the one before the one just
+			// reached, so at most two skies are visible.
+			if (_currentSkyIndex + 1 < _skys.Count)
+			{
+				_skys[_currentSkyIndex + 1].gameObject.SetActive(true);
+			}
             if (_currentSkyIndex >= 1)
             {
 				_skys[_currentSkyIndex - 1].gameObject.SetActive(false);

@@ -10,9 +10,13 @@ public class ScoreMenuAutoDestroyParticle : MonoBehaviour {
     void Start()
     {
         _ps = GetComponent<ParticleSystem>();
-        // The effect is advanced by unscaled time, because scaled time is zero while the menu has
-        // the game paused.
-        _ps.Simulate(Time.unscaledDeltaTime, true, false);
         Destroy(_ps.gameObject, GetComponent<ParticleSystem>().duration);
+    }
+
+    void Update()
+    {
+        // The effect is advanced each frame by unscaled time, because scaled time is zero while the
+        // menu has the game paused.
+        _ps.Simulate(Time.unscaledDeltaTime, true, false);
     }
 }

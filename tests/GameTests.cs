@@ -111,6 +111,16 @@ public class GameTests
 		Assert.True(Manager.congratulationText2.enabled);
 		Host.Run(2.6f);
 		Assert.False(Manager.congratulationText2.enabled);
+
+		// Past the last checkpoint, object and sky the run goes on: nothing is left ahead to reach.
+		Scenes.Start(new[] { "checkpoint 0", "checkpoint 5", "sky 0", "sky 10", "end 100 0" }
+			.Concat(Enumerable.Range(1, 12).Select(i => "object " + 2 * i + " 4")).ToArray());
+		Host.Run(4f);
+		Host.Broadcast("Play");
+		var log = Output(() => RunUntil(() => Surfer.transform.position.x > 30f));
+		Assert.DoesNotContain("Exception", log);
+		Assert.Equal(new[] { 10f }, Active<SkyActivationScript>());
+		Assert.Equal(new[] { 22f, 24f }, Active<ObjectActivationScript>());
 	}
 
 	[Fact]
@@ -254,6 +264,12 @@ public class GameTests
 		Assert.Single(Object.FindObjectsOfType<ScoreMenuAutoDestroyParticle>());
 		Host.Run(0.2f);
 		Assert.Empty(Object.FindObjectsOfType<ScoreMenuAutoDestroyParticle>());
+
+		// With the game paused, the effect still plays in real time.
+		Host.Broadcast("MenuPlayed");
+		image.Instantiator();
+		Host.Run(0.5f);
+		Assert.InRange(Object.FindObjectOfType<ScoreMenuAutoDestroyParticle>().GetComponent<ParticleSystem>().time, 0.45f, 0.55f);
 	}
 
 	[Fact]

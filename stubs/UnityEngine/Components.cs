@@ -58,7 +58,8 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public float duration = 1f;
-        public void Simulate(float t, bool withChildren, bool restart) { }
+        public float time;
+        public void Simulate(float t, bool withChildren, bool restart) => time = (restart ? 0f : time) + t;
     }
 
     public class AudioSource : Behaviour
