@@ -59,7 +59,7 @@ namespace UnityEngine
     {
         public float duration = 1f;
         public float time;
-        public void Simulate(float t, bool withChildren, bool restart) => time = (restart ? 0f : time) + t;
+        public void Simulate(float t, bool withChildren, bool restart) => time += t;
     }
 
     public class AudioSource : Behaviour
