@@ -229,7 +229,7 @@ public class PauseScript : MonoBehaviour {
     public Button exitGameScoreMemu;
     /// <summary>
     /// Start freezes time and hides the health bar. When DDOL.flag is zero it runs the intro
-    /// (MyCoroutine6); otherwise it runs the quick restart (MyCoroutine7), which calls Play itself.
+    /// (IntroCoroutine); otherwise it runs the quick restart (RestartCoroutine), which calls Play itself.
     /// </summary>
     void Start () {
         
@@ -306,7 +306,7 @@ public class PauseScript : MonoBehaviour {
        OptionsPanel.enabled = true;
 
 	   // On any run after the first, the options panel is made transparent at once, so the black
-	   // overlay does not flash before MyCoroutine7 fades it.
+	   // overlay does not flash before RestartCoroutine fades it.
 	   if (DDOL.flag != 0)
 			OptionsPanel.CrossFadeAlpha(0f, 0f ,true);
 	   
@@ -349,11 +349,11 @@ public class PauseScript : MonoBehaviour {
 
         if (DDOL.flag == 0)
         {
-            StartCoroutine(MyCoroutine6());
+            StartCoroutine(IntroCoroutine());
         }
         else
         {
-            StartCoroutine(MyCoroutine7());
+            StartCoroutine(RestartCoroutine());
         }
     }
 
@@ -406,13 +406,13 @@ public class PauseScript : MonoBehaviour {
             item.enabled = true;
         }
 
-        // Play resumes time before starting MyCoroutine4, but that coroutine still waits on real
+        // Play resumes time before starting PlayCoroutine, but that coroutine still waits on real
         // time.
         Time.timeScale = 1f;
 
         MenuButtonPlay.enabled = true;
 
-        StartCoroutine(MyCoroutine4());
+        StartCoroutine(PlayCoroutine());
 
 
         distancetext.enabled = true;
@@ -437,7 +437,7 @@ public class PauseScript : MonoBehaviour {
        
         OptionsPanel.CrossFadeAlpha(0f, 0.5f, true);
         Time.timeScale = 1f;
-        StartCoroutine(MyCoroutine());
+        StartCoroutine(ResumeCoroutine());
         starrImage.enabled = true;
         starrText.enabled = true;
 
@@ -453,7 +453,7 @@ public class PauseScript : MonoBehaviour {
     {
         BGS.BackGroundSoundPause();
        
-        StartCoroutine(MyCoroutine3());
+        StartCoroutine(MenuPlayedCoroutine());
         OptionsPanel.CrossFadeAlpha(1f, 0.5f, true);
         Time.timeScale = 0f;
     }
@@ -498,7 +498,7 @@ public class PauseScript : MonoBehaviour {
 
     //rutine za pomicanje panela
 
-    public IEnumerator MyCoroutine()
+    public IEnumerator ResumeCoroutine()
     {
         yield return StartCoroutine(CoroutineUtilities.WaitForRealTime(0.2F));
         resumeGamePanelAnimator.Play("ResumeGamePanelSlideOut");
@@ -515,7 +515,7 @@ public class PauseScript : MonoBehaviour {
 
     }
 
-    public IEnumerator MyCoroutine2()
+    public IEnumerator ResumeGamePanelSlideInCoroutine()
     {
         // The animator must be enabled before Play, because it is disabled at Start.
         resumeGamePanelAnimator.enabled = true;
@@ -526,10 +526,10 @@ public class PauseScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// MyCoroutine3 is the reverse of MyCoroutine: the in-game menu leaves, then the resume and
+    /// MenuPlayedCoroutine is the reverse of ResumeCoroutine: the in-game menu leaves, then the resume and
     /// link panels come in 0.25 s apart.
     /// </summary>
-    public IEnumerator MyCoroutine3()
+    public IEnumerator MenuPlayedCoroutine()
     {
         yield return StartCoroutine(CoroutineUtilities.WaitForRealTime(0.25F));
 
@@ -553,7 +553,7 @@ public class PauseScript : MonoBehaviour {
 
     }
 
-    public IEnumerator MyCoroutine4()
+    public IEnumerator PlayCoroutine()
     {
         yield return StartCoroutine(CoroutineUtilities.WaitForRealTime(0.15F));
 
@@ -586,10 +586,10 @@ public class PauseScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unlike MyCoroutine3, this does not enable the link animators, so it only has an effect after
+    /// Unlike MenuPlayedCoroutine, this does not enable the link animators, so it only has an effect after
     /// they were enabled elsewhere.
     /// </summary>
-    public IEnumerator MyCoroutine5()
+    public IEnumerator LinksSlideInCoroutine()
     {
         yield return StartCoroutine(CoroutineUtilities.WaitForRealTime(0.15F));        
 
@@ -609,7 +609,7 @@ public class PauseScript : MonoBehaviour {
     /// panels arrive, and after a further 1.25 s the Play button appears. In total that is about
     /// 3.1 s of real time.
     /// </summary>
-    public IEnumerator MyCoroutine6()
+    public IEnumerator IntroCoroutine()
     {
 
         yield return StartCoroutine(CoroutineUtilities.WaitForRealTime(0.1F));
@@ -653,7 +653,7 @@ public class PauseScript : MonoBehaviour {
     /// Restart path. The overlay is forced to opaque black and then faded, and Play is called
     /// automatically after 1.5 s, so no Play button is shown.
     /// </summary>
-    public IEnumerator MyCoroutine7()
+    public IEnumerator RestartCoroutine()
     {
         OptionsPanel.CrossFadeAlpha(1, 0f, true); // fade
         OptionsPanel.CrossFadeColor(Color.black, 0f, true, false);
