@@ -76,11 +76,11 @@ public class LevelManagerPLAYERSURFER : MonoBehaviour
     {
     // Reads index +1, the checkpoint after the last one passed; once the last checkpoint, object or
     // sky has been passed there is nothing ahead, and its distance stays positive.
-    float _nearestCheckPointDistance = _currentCheckPointIndexPS + 1 < _checkpointsPS.Count ? _checkpointsPS[_currentCheckPointIndexPS + 1].transform.position.x - playersurfer.transform.position.x : float.MaxValue;
-    float _nearestObjectDistance = _currentObjectIndexPS < _objects.Count ? _objects[_currentObjectIndexPS].transform.position.x - playersurfer.transform.position.x : float.MaxValue;
-    float _nearestSkyDistance = _currentSkyIndex < _skys.Count ? _skys[_currentSkyIndex].transform.position.x - playersurfer.transform.position.x : float.MaxValue;
+    float nearestCheckPointDistance = _currentCheckPointIndexPS + 1 < _checkpointsPS.Count ? _checkpointsPS[_currentCheckPointIndexPS + 1].transform.position.x - playersurfer.transform.position.x : float.MaxValue;
+    float nearestObjectDistance = _currentObjectIndexPS < _objects.Count ? _objects[_currentObjectIndexPS].transform.position.x - playersurfer.transform.position.x : float.MaxValue;
+    float nearestSkyDistance = _currentSkyIndex < _skys.Count ? _skys[_currentSkyIndex].transform.position.x - playersurfer.transform.position.x : float.MaxValue;
 
-		if (_nearestCheckPointDistance <= 0)
+		if (nearestCheckPointDistance <= 0)
         {
             _currentCheckPointIndexPS++;
 
@@ -95,7 +95,7 @@ public class LevelManagerPLAYERSURFER : MonoBehaviour
 			cPS.brzinaSurfera += 0.5f;
         }
 
-		if (_nearestObjectDistance <= 0)
+		if (nearestObjectDistance <= 0)
         {
 			// Enables the object 10 ahead of the one just passed, which keeps the active window 10
 			// wide; near the level's end no object is left that far ahead.
@@ -115,7 +115,7 @@ public class LevelManagerPLAYERSURFER : MonoBehaviour
             _currentObjectIndexPS++;
         }
 
-		if (_nearestSkyDistance <= 0)
+		if (nearestSkyDistance <= 0)
         {
 			// Activates the following sky, if there is one, and hides the one before the one just
 			// reached, so at most two skies are visible.
@@ -395,12 +395,12 @@ public class LevelManagerPLAYERSURFER : MonoBehaviour
         GameManager.Instance.Points += PauseScript.instance.infinityStars;
         // Progress from LoadLevelAsync is shown in image2's fill; Unity reports at most about 0.9
         // until activation, so the bar may not reach full.
-        AsyncOperation async2 = Application.LoadLevelAsync("GE_Level_1");
+        AsyncOperation levelLoad = Application.LoadLevelAsync("GE_Level_1");
         image2.enabled = true;
         image2.fillAmount = 0;
-        while (!async2.isDone)
+        while (!levelLoad.isDone)
         {
-            image2.fillAmount = async2.progress;
+            image2.fillAmount = levelLoad.progress;
             yield return null;
         }
         // After the async load finishes, build index 1 is loaded synchronously as well.
