@@ -14,10 +14,10 @@ public class PauseScript : MonoBehaviour {
     //provjera jesmo li click-nuli opciju za kupnju energije
     private bool buyOptions;
 
-    //pomoću ove boolean vrijednosti punim starešinu kada je igra pauzirana
+    //true from Play or Resume until the run ends; the surfer is driven only then
     public bool gamestarted;
 
-    //kada pritisnemo button punim verknost
+    //firstStart stays true until the intro or the restart has run; Play sets pressedState
     public bool firstStart = true;
     public bool pressedState;
 
@@ -68,7 +68,7 @@ public class PauseScript : MonoBehaviour {
     public Text TextExitGame;
 
 
-    //panels za ugasiti dobiti stvari trebaju biti neutralne kada startamo i panele napravimo defaultne našim stvarima
+    //panels whose animators Start fetches and switches off until they are needed
 
     public GameObject menupanel;
     public GameObject facebookpanel;
@@ -668,7 +668,7 @@ public class PauseScript : MonoBehaviour {
         Play();
     }
 
-    //metoda za poziv zarazom sa PauseScripta
+    //shows arg, the stars just collected, for 0.3 s of real time
     public IEnumerator BalonCoroutine(int arg)
     {
         coroutineFlag = false;
@@ -743,7 +743,7 @@ public class PauseScript : MonoBehaviour {
         //UniRate metoda za rate the application
         UniRate.Instance.LogEvent(true); // prompt user on rateRequestFirstLaunch is true
     }
-    //metoda za poziv zarazom sa PauseScripta
+    //called by the star scripts for each star collected; ignored while a number is shown
     public void balon(int arg)
     {
         if (coroutineFlag == true)
