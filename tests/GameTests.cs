@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job through the example's scenes and its sample level, as a player's presses reach the
+/// What a player does, through the example's scenes and its sample level, as the presses reach the
 /// scripts.
 /// </summary>
 public class GameTests
