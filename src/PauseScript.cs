@@ -229,7 +229,8 @@ public class PauseScript : MonoBehaviour {
     public Button exitGameScoreMemu;
     /// <summary>
     /// Start freezes time and hides the health bar. When DDOL.flag is zero it runs the intro
-    /// (IntroCoroutine); otherwise it runs the quick restart (RestartCoroutine), which calls Play itself.
+    /// (IntroCoroutine); otherwise it runs the quick restart (RestartCoroutine), which calls Play
+    /// itself.
     /// </summary>
     void Start () {
         
@@ -526,8 +527,8 @@ public class PauseScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// MenuPlayedCoroutine is the reverse of ResumeCoroutine: the in-game menu leaves, then the resume and
-    /// link panels come in 0.25 s apart.
+    /// MenuPlayedCoroutine is the reverse of ResumeCoroutine: the in-game menu leaves, then the
+    /// resume and link panels come in 0.25 s apart.
     /// </summary>
     public IEnumerator MenuPlayedCoroutine()
     {
@@ -586,8 +587,8 @@ public class PauseScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unlike MenuPlayedCoroutine, this does not enable the link animators, so it only has an effect after
-    /// they were enabled elsewhere.
+    /// Unlike MenuPlayedCoroutine, this does not enable the link animators, so it only has an effect
+    /// after they were enabled elsewhere.
     /// </summary>
     public IEnumerator LinksSlideInCoroutine()
     {

@@ -9,8 +9,8 @@ using Object = UnityEngine.Object;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// What a player does, through the example's scenes and its sample level, as the presses reach the
-/// scripts.
+/// What a player does, through the example's scenes and its sample level, as the presses reach
+/// the scripts.
 /// </summary>
 public class GameTests
 {
